@@ -88,9 +88,7 @@ namespace Tekla.Messaging.Core.Packages
             string packageName = Path.GetFileName(packagePath);
             string destinationPath = Path.Combine(DestinationFolder, packageName);
 
-            // File.Copy does not overwrite here, so an existing file with the same name in
-            // DestinationFolder raises an IOException.
-            File.Copy(packagePath, destinationPath);
+            File.Copy(packagePath, destinationPath, true);
 
             return destinationPath;
         }

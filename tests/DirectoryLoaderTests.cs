@@ -35,6 +35,16 @@ public class DirectoryLoaderTests : IDisposable
     }
 
     [Fact]
+    public void LoadAgainReplacesTheCopiesWithTheChangedPackages()
+    {
+        var loader = CreateLoader("a.tms");
+        loader.Load();
+        File.WriteAllText(Path.Combine(Source, "a.tms"), "changed");
+
+        Assert.Equal("changed", File.ReadAllText(loader.Load().Single()));
+    }
+
+    [Fact]
     public void LoadOneCopiesThatPackageAloneAndRefusesABadPath()
     {
         var loader = CreateLoader("a.tms", "b.tms");
