@@ -44,15 +44,14 @@ namespace Tekla.Messaging.Core.Packages
             // not searched, and an empty folder yields an empty list.
             foreach (string packagePath in Directory.EnumerateFiles(_sourceFolder, "*.tms", SearchOption.TopDirectoryOnly))
             {
-                string sourcePath = packagePath;
                 // Load(string) already copies the file into DestinationFolder and returns its
                 // path; the copy there is then deleted and copied again from the source.
-                string destinationPath = Load(sourcePath);
+                string destinationPath = Load(packagePath);
                 if (File.Exists(destinationPath))
                 {
                     File.Delete(destinationPath);
                 }
-                File.Copy(sourcePath, destinationPath);
+                File.Copy(packagePath, destinationPath);
 
                 packagePaths.Add(destinationPath);
             }
